@@ -191,6 +191,63 @@ $ make the next move list  $
 	}
 
 /*===========================================================
+$ 駒の移動・駒打ちの指し手を生成する $
+===========================================================*/
+	/* target の升へ動く手番側の駒の指し手を pmove[ply, legal_num] から格納する */
+	private int Gen_Move_To(uint legal_num, uint ply, bool v_side, uint target)
+	{
+		uint[][] atk = v_side
+			? new uint[][]{ ehi_atk, zo_atk, ki_atk, ra_atk, eni_atk }
+			: new uint[][]{ hi_atk, zo_atk, ki_atk, ra_atk, ni_atk };
+		uint piece = v_side ? 6u : 1u;          // 鸡 (HI/EHI) から順に5種
+		uint opp_occ = v_side ? w_occ : b_occ;
+		uint far_row = v_side ? 0xe00u : 0x7u;  // 鸡が成る段
+
+		for(uint k = 0; k < 5; k++){
+			uint tmp_occ = bb_board[piece + k];
+			uint pos;
+
+			while((long)(pos = Data.pop_1st_bit(tmp_occ)) != Data.NO_1_BIT){
+				uint to_occ = atk[k][pos] & target;
+				uint to;
+
+				while((long)(to = Data.pop_1st_bit(to_occ)) != Data.NO_1_BIT){
+					uint bb_to = (uint)Data.Set_Bit((int)to);
+					uint move = pos | Data.SET_TO(to) | Data.SET_M_PIECE(piece + k);
+
+					if((opp_occ & bb_to) != 0) move |= Data.SET_CAP(1);
+					if(k == 0 && (far_row & bb_to) != 0) move |= Data.SET_PROMOTE(1);
+					pmove[ply, legal_num++] = move;
+					to_occ ^= bb_to;
+				}
+				tmp_occ ^= (uint)Data.Set_Bit((int)pos);
+			}
+		}
+		return (int)legal_num;
+	}
+
+	/* 持ち駒 (piece から3種) を空いている升へ打つ指し手を格納する */
+	private int Gen_Drop_To(uint legal_num, uint ply, uint piece, uint hand)
+	{
+		for(uint p = piece; p < piece + 3; p++){
+			if(Data.Get_Hand_Num(hand, (int)Data.hand_sift[p]) == 0) continue;
+			for(uint to = 0; to < 12; to++){
+				if((all_occ & Data.Set_Bit((int)to)) == 0){
+					pmove[ply, legal_num++] = (uint)Data.PUT_PIECE | Data.SET_TO(to) | Data.SET_M_PIECE(p);
+				}
+			}
+		}
+		return (int)legal_num;
+	}
+
+	public int Gen_Nomal_Legal(uint legal_num, uint ply) { return Gen_Move_To(legal_num, ply, false, ~w_occ); }
+	public int Gen_Cap_Legal(uint legal_num, uint ply) { return Gen_Move_To(legal_num, ply, false, b_occ); }
+	public int Gen_Drop_Legal(uint legal_num, uint ply) { return Gen_Drop_To(legal_num, ply, 1, w_hand); }
+	public int v_Gen_Nomal_Legal(uint legal_num, uint ply) { return Gen_Move_To(legal_num, ply, true, ~b_occ); }
+	public int v_Gen_Cap_Legal(uint legal_num, uint ply) { return Gen_Move_To(legal_num, ply, true, w_occ); }
+	public int v_Gen_Drop_Legal(uint legal_num, uint ply) { return Gen_Drop_To(legal_num, ply, 6, b_hand); }
+
+/*===========================================================
 $ hash用seed値 $
 ===========================================================*/
 	public void init_hash_rand()
@@ -1609,7 +1666,7 @@ public void init_piece_atk(){
 			string strGetData_tmp=Getdata_tmp;
 			char[] chr=new char[]{','};
 			Getdata=strGetData_tmp.Split(chr)[0];
-			tmp=Getdata_tmp.Substring((Getdata_tmp.IndexOf(',')+1));
+			tmp=(Getdata_tmp.IndexOf(',') == -1) ? "" : Getdata_tmp.Substring((Getdata_tmp.IndexOf(',')+1));
 			if(Getdata == "")return 1;
 			string strGetData=Getdata;
 			char[] getDataArray=new char[]{' '};
@@ -1884,7 +1941,7 @@ public void init_piece_atk(){
 			current_node += node_num;
 
 			Console.Write("偙偺怺偝偺扵嶕帪娫:" +
-				((end_time-start_time)/(double)Data.CLOCKS_PER_SEC) + "昩\n");
+				((end_time-start_time)/(double)TimeSpan.TicksPerMillisecond/Data.CLOCKS_PER_SEC) + "昩\n");
 			// Deepening stops once the remaining time is no more than three times what has been
 			// spent. This assumes the next depth costs about that much.
 			if(t_limit -passed <= passed*3) {
@@ -1899,7 +1956,7 @@ public void init_piece_atk(){
 			}
 		}
 		Console.Write("斀暅怺壔僲乕僪悢:" + current_node + "\n");
-		Console.Write("NPS : " + ((double)current_node / (double)(passed / Data.CLOCKS_PER_SEC)) + " nps\n");
+		Console.Write("NPS : " + ((double)current_node / ((double)passed / Data.CLOCKS_PER_SEC)) + " nps\n");
 		Console.Write("Final_value: " + ret + "\n");
 		AI_SCORE = ret;
 
@@ -2290,7 +2347,7 @@ public void init_piece_atk(){
 				Console.Write("屻庤偵傛傞愮擔庤\n");
 			}
 			Console.Write("愮擔庤偵傛傞廔嬊丅廔嬊忬懺偵堏峴偟傑偡丅\n");
-			end_status = (int)End_Situation.END_FOLDREP;//4
+			end_status = (int)End_Situation.FOLDREP;//4
 			return 1;
 		}else if(bb_board[3+1]==0 || bb_board[8+1]==0){
 			if(turn){
@@ -2299,7 +2356,7 @@ public void init_piece_atk(){
 				Console.Write("屻庤偵傛傞儔僀僆儞偺曔妉\n");
 			}
 			Console.Write("曔妉偵傛傞廔嬊丅廔嬊忬懺偵堏峴偟傑偡丅\n");
-			end_status = (int)End_Situation.END_KILL_GYOKU;//3
+			end_status = (int)End_Situation.CAPTURED;//3
 			return 1;
 		}else if(Is_Try()){
 			if(turn){
@@ -2308,16 +2365,16 @@ public void init_piece_atk(){
 				Console.Write("屻庤偵傛傞僩儔僀\n");
 			}
 			Console.Write("僩儔僀偵傛傞廔嬊丅廔嬊忬懺偵堏峴偟傑偡丅\n");
-			end_status = (int)End_Situation.END_TRY;//2
+			end_status = (int)End_Situation.TRY;//2
 			return 1;
 		}else if(end_status != 0){
-			if(end_status == (int)End_Situation.END_RESIGN){
+			if(end_status == (int)End_Situation.TORYO){
 				Console.Write("偙偺僎乕儉偼搳椆偝傟偰偄傑偡丅\n");
-			}else if(end_status == (int)End_Situation.END_FOLDREP){
+			}else if(end_status == (int)End_Situation.FOLDREP){
 				Console.Write("愮擔庤偱偙偺僎乕儉偼廔嬊偟偰偄傑偡\n");
-			}else if(end_status == (int)End_Situation.END_KILL_GYOKU){
+			}else if(end_status == (int)End_Situation.CAPTURED){
 				Console.Write("儔僀僆儞偺曔妉偱偙偺僎乕儉偼廔嬊偟偰偄傑偡\n");
-			}else if(end_status == (int)End_Situation.END_TRY){
+			}else if(end_status == (int)End_Situation.TRY){
 				Console.Write("僩儔僀偱偙偺僎乕儉偼廔嬊偟偰偄傑偡\n");
 			}
 			return 1;
