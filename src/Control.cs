@@ -14,7 +14,7 @@ public class Control
 	}
 	/// <summary>
 	/// Prints the board, reads and runs one command, then calls itself again, so the command loop
-	/// is carried by recursion. It returns only after a command reports code 2.
+	/// is carried by recursion. It returns only after a command reports code 2 or the input ends.
 	/// </summary>
 	public int Next_Cmd()
 	{
@@ -22,20 +22,21 @@ public class Control
 		int status = m.Get_Game_Status();//通常/王手/終了情報
 
 		m.Print_Board();
-		// Once the game has ended, Interpret_Cmd accepts no command, because it dispatches only
-		// while the status is 0.
+		// Once the game has ended, Interpret_Cmd takes only reset while the status is 2.
 		if (m.Check_Game() != 0)//対局が終了していたら
 		{
 			System.Console.Write("懳嬊廔椆側偺偱婝晥偺曐懚側偳傪峴偭偰偔偩偝偄丅\n");
 			System.Console.Write(" reset 僐儅儞僪偱栠傝傑偡.\n"); 
 			System.Console.Write("Command:");
 
-			cmd_str = System.Console.ReadLine().ToCharArray();
+			string line = System.Console.ReadLine();
+			if (line == null) return 0;
+			cmd_str = line.ToCharArray();
 
 			command_type = Interpret_Cmd();
 			if (command_type == 1) {
 				System.Console.Write("cmd_error\n");
-				Next_Cmd();
+				return Next_Cmd();
 			} 
 			else if (command_type == 2) {
 				System.Console.Write("serious error occured\n");
@@ -50,11 +51,13 @@ public class Control
 			else 
 				System.Console.Write("black:");
 
-			cmd_str = System.Console.ReadLine().ToCharArray();
+			string line = System.Console.ReadLine();
+			if (line == null) return 0;
+			cmd_str = line.ToCharArray();
 			command_type = Interpret_Cmd();
 			if (command_type == 1) {
 				System.Console.Write("cmd_error\n");
-				Next_Cmd();
+				return Next_Cmd();
 			} 
 			else if (command_type == 2) {
 				System.Console.Write("serious error occured\n");
@@ -82,9 +85,9 @@ public class Control
 			option = arrays[1];
 		if (cmd == "")
 			return 1;
-		// Commands are dispatched only in the normal state. In check or after the game has ended,
-		// every command gives 1.
-		if (game_status == 0)
+		// Commands are dispatched in the normal state and in check. After the game has ended, only
+		// reset is, and every other command gives 1.
+		if (game_status != 2 || cmd == "reset")
 		{
 			if (cmd == "move")
 				return Cmd_MakeMove(option.ToCharArray());
@@ -210,13 +213,12 @@ public class Control
 	}
 	public int Cmd_Set_Ply(char[] str)
 	{
-		// float.Parse throws on an empty or non-numeric option. A true result from Change_Ply
-		// becomes error code 1.
-		return (m.Change_Ply(float.Parse(new string(str)))) ? 1 : 0;
+		// An empty or non-numeric option, or a true result from Change_Ply, becomes error code 1.
+		return (!float.TryParse(new string(str), out float ply) || m.Change_Ply(ply)) ? 1 : 0;
 	}
 	public int Cmd_Set_Qply(char[] str)
 	{
-		return (m.Change_Qply(float.Parse(new string(str)))) ? 1 : 0;
+		return (!float.TryParse(new string(str), out float qply) || m.Change_Qply(qply)) ? 1 : 0;
 	}
 	public int Cmd_Cmd_Back()
 	{

@@ -102,13 +102,13 @@ public class Data
 	/// Table entry layout: value in bits 0-15, move 16-29, depth 30-34, turn 35, repetition 36-37,
 	/// type 38-39, node 40-44.
 	/// </summary>
-	public static ulong GET_VALUE(int x) { return ((ulong)(x) & 0x0000ffff); }
-	public static ulong GET_MOVE(int x) { return (R_sift(((ulong)(x)),16) & 0x00003fff); }
-	public static ulong GET_DEPTH(int x) { return (R_sift(((ulong)(x)),30) & 0x0000001f); }
-	public static ulong GET_TURN(int x) { return (R_sift(((ulong)(x)),35) & 0x00000001); }
-	public static ulong GET_FOlD_REP(int x) { return (R_sift(((ulong)(x)),36) & 0x00000003); }
-	public static ulong GET_TYPE(int x) { return R_sift(((ulong)(x)),38) & 0x00000003; }
-	public static ulong GET_NODE(int x) { return (R_sift(((ulong)(x)),40) & 0x0000001f); }
+	public static ulong GET_VALUE(ulong x) { return ((ulong)(x) & 0x0000ffff); }
+	public static ulong GET_MOVE(ulong x) { return (R_sift(((ulong)(x)),16) & 0x00003fff); }
+	public static ulong GET_DEPTH(ulong x) { return (R_sift(((ulong)(x)),30) & 0x0000001f); }
+	public static ulong GET_TURN(ulong x) { return (R_sift(((ulong)(x)),35) & 0x00000001); }
+	public static ulong GET_FOlD_REP(ulong x) { return (R_sift(((ulong)(x)),36) & 0x00000003); }
+	public static ulong GET_TYPE(ulong x) { return R_sift(((ulong)(x)),38) & 0x00000003; }
+	public static ulong GET_NODE(ulong x) { return (R_sift(((ulong)(x)),40) & 0x0000001f); }
 
 	public static ulong SET_MOVE(int x) { return (L_sift(((ulong)(x)),16)); }
 	public static ulong SET_DEPTH(int x) { return (L_sift(((ulong)(x)),30)); }

@@ -313,35 +313,35 @@ $ hash用seed値 $
 		// word2 stores the full key, which tells apart positions that share an index. A matching
 		// entry is replaced only by a deeper search, or at equal depth only by an exact value.
 		if(tpt[h_key].word2 == HASH_KEY){
-			int depthPtr = (int)Data.GET_DEPTH((int)tpt[h_key].word1);
+			int depthPtr = (int)Data.GET_DEPTH(tpt[h_key].word1);
 			if(depthPtr < depth){
-			    tpt[h_key].word1 =(ulong)
-					(value
-					| (int)Data.SET_MOVE((int)move)
-					| (int)Data.SET_DEPTH(depth)
-					| (int)Data.SET_TURN(turn ? 1 : 0)
-					| (int)Data.SET_TYPE((int)type)
-					| (int)Data.SET_NODE((int)n_bit));
+			    tpt[h_key].word1 =
+					(((ulong)value & 0xffff)
+					| Data.SET_MOVE((int)move)
+					| Data.SET_DEPTH(depth)
+					| Data.SET_TURN(turn ? 1 : 0)
+					| Data.SET_TYPE((int)type)
+					| Data.SET_NODE((int)n_bit));
 				tpt[h_key].word2 = HASH_KEY;
 			}else if(depthPtr == depth){
 				if(type == 0){
-				    tpt[h_key].word1 =(ulong)
-						(value
-						| (int)Data.SET_MOVE((int)move)
-						| (int)Data.SET_DEPTH(depth)
-						| (int)Data.SET_TURN(turn ? 1 : 0)
-						| (int)Data.SET_TYPE((int)type)
-						| (int)Data.SET_NODE((int)n_bit));
+				    tpt[h_key].word1 =
+						(((ulong)value & 0xffff)
+						| Data.SET_MOVE((int)move)
+						| Data.SET_DEPTH(depth)
+						| Data.SET_TURN(turn ? 1 : 0)
+						| Data.SET_TYPE((int)type)
+						| Data.SET_NODE((int)n_bit));
 				}
 			}
 		}else{
-		    tpt[h_key].word1 =(ulong)
-				(value
-				| (int)Data.SET_MOVE((int)move)
-				| (int)Data.SET_DEPTH(depth)
-				| (int)Data.SET_TURN(turn ? 1 : 0)
-				| (int)Data.SET_TYPE((int)type)
-				| (int)Data.SET_NODE((int)n_bit));
+		    tpt[h_key].word1 =
+				(((ulong)value & 0xffff)
+				| Data.SET_MOVE((int)move)
+				| Data.SET_DEPTH(depth)
+				| Data.SET_TURN(turn ? 1 : 0)
+				| Data.SET_TYPE((int)type)
+				| Data.SET_NODE((int)n_bit));
 			tpt[h_key].word2 = HASH_KEY;
 			hash_overwrite++;
 		}
@@ -354,9 +354,9 @@ $ hash用seed値 $
 	{
 		ulong h_key = HASH_KEY & hash_mask;
 		if(HASH_KEY == tpt[h_key].word2){
-			int depthPtr = (int)Data.GET_DEPTH((int)tpt[h_key].word1);
-			int typePtr = (int)Data.GET_TYPE((int)tpt[h_key].word1);
-			int valuePtr = (int)Data.GET_VALUE((int)tpt[h_key].word1);
+			int depthPtr = (int)Data.GET_DEPTH(tpt[h_key].word1);
+			int typePtr = (int)Data.GET_TYPE(tpt[h_key].word1);
+			int valuePtr = (short)Data.GET_VALUE(tpt[h_key].word1);
 			// Bounds are trusted at lower depth when they are mate scores within MAX_SEARCH_PLY of
 			// max_eval, since those don't change with depth.
 			if((typePtr == 1) && (valuePtr >= beta)
@@ -1096,6 +1096,7 @@ public void init_piece_atk(){
 		uint ptype = 0;
 		uint flag = 0;
 
+		if(str.Length < 4) return 1;
 		for(int i=0; i<4 ; i++){
 			/* 列の文字を数字に置き換える */
 			if(str[i] == 'a' )
@@ -1323,8 +1324,8 @@ public void init_piece_atk(){
 			/*put a piece*/
 			if(((int)p_type-5)<0)
 			{
-				int num=10+(int)p_type-5;
-				HASH_KEY ^= hand_rand[0,num,(int)Data.Get_Hand_Num(b_hand,
+				int num=(int)p_type;
+				HASH_KEY ^= hand_rand[0,num,(int)Data.Get_Hand_Num(w_hand,
 					(int)Data.hand_sift[p_type])];
 			}else
 			    HASH_KEY ^= hand_rand[0, p_type,
@@ -1466,8 +1467,8 @@ public void init_piece_atk(){
 			// ここは配下なので5以下。先手側の打ち駒
 			if(((int)p_type-5) < 0 )
 			{
-				int num=10+(int)p_type-5;
-				HASH_KEY ^= hand_rand[0,num,(int)Data.Get_Hand_Num(b_hand,
+				int num=(int)p_type;
+				HASH_KEY ^= hand_rand[0,num,(int)Data.Get_Hand_Num(w_hand,
 					(int)Data.hand_sift[p_type])];
 			}
 			else
@@ -1679,15 +1680,14 @@ public void init_piece_atk(){
 				string strDataTemp=datatmp;
 				char[] chrDataTemp=new char[]{' '};
 				cmd_datatmp = strDataTemp.Split(chrDataTemp)[0];
-				ipos=uint.Parse(cmd_datatmp.Substring(0,10));
+				ipos=uint.Parse(cmd_datatmp.Split(':')[0]);
 				if (cmd_datatmp.IndexOf(':')== -1) return 1;
 
 				string	strcmd=cmd_datatmp;
 				char[] cmdchr=new char[]{':'};
 				cmd_datatmp=strcmd.Split(cmdchr)[0];
-				datatmp = cmd_datatmp.Substring(cmd_datatmp.IndexOf(':'));
-				ipiece=uint.Parse(datatmp.Substring(0,10));
-				unGet_Piece(ipos, ipiece);
+				datatmp = strcmd.Substring(strcmd.IndexOf(':')+1);
+				ipiece=uint.Parse(datatmp);
 				unGet_Piece(ipos, ipiece);
 			}else if (Getdata == "swap")
 			{
@@ -2292,9 +2292,8 @@ public void init_piece_atk(){
 		}
 		rep_hash_count = 0;
 
-		// The rebuild after an undo scans up to and including log_current-1, so the current key
-		// always matches itself at least once.
-		for(i=0;i+1<=log_current;i++){
+		// The rebuild after an undo scans the keys before log_current-1, as Update_Hashlog does.
+		for(i=0;i+1<log_current;i++){
 			if(old_hash[i] == old_hash[log_current-1]){
 				fold_rep_hash[rep_hash_count++] = HASH_KEY;
 			}

@@ -54,6 +54,7 @@ namespace ShogiAI.Tests
 			string start = Board();
 			Assert.Equal(1, Cmd("move b3b1HI"));
 			Assert.Equal(1, Cmd("move x3b2HI"));
+			Assert.Equal(1, Cmd("move b3"));
 			Assert.Equal(start, Board());
 			Assert.Equal(0, Cmd("move b3b2HI"));
 			Assert.Contains("我的俘虏\n 鸡*1\n", Board());
@@ -78,6 +79,9 @@ namespace ShogiAI.Tests
 			Assert.Equal(1, Cmd("setply 20"));
 			Assert.Equal(3, ShoGiAI.m.Get_Ply());
 			Assert.Equal(1, Cmd("setqply 200"));
+			Assert.Equal(1, Cmd("setply"));
+			Assert.Equal(1, Cmd("setqply x"));
+			Assert.Equal(3, ShoGiAI.m.Get_Ply());
 		}
 
 		[Fact]
@@ -105,6 +109,13 @@ namespace ShogiAI.Tests
 			Assert.Equal(0, Cmd("back"));
 			Assert.Equal(start, Board());
 			Assert.False(ShoGiAI.m.Get_Turn());
+
+			Play("b3b2HI");
+			Assert.Equal(0, ShoGiAI.m.Write_Item_Log("get 6:1 x".ToCharArray()));
+			Assert.Equal(0, Cmd("back"));
+			string board = Board();
+			Assert.Contains("|   |   | 鸡|3", board);
+			Assert.Contains("我的俘虏\n\n对方的俘虏", board);
 		}
 
 		[Fact]
@@ -119,6 +130,23 @@ namespace ShogiAI.Tests
 			Assert.Equal(start, Board());
 			Assert.False(ShoGiAI.m.Get_Turn());
 			Assert.Equal(1, Cmd("back"));
+		}
+
+		[Fact]
+		public void Next_Cmd_runs_typed_lines_until_the_input_ends()
+		{
+			System.Console.SetIn(new System.IO.StringReader("bogus\nmove b3b2HI\n"));
+			Assert.Equal(0, ShoGiAI.c.Next_Cmd());
+			Assert.True(ShoGiAI.m.Get_Turn());
+		}
+
+		[Fact]
+		public void Transposition_entries_keep_their_type_and_sign()
+		{
+			ShoGiAI.m.Hash_Store(1, 1, 50, 0, 1);
+			Assert.Equal(3, ShoGiAI.m.Hash_Probe(-100, 100, 1, 0));
+			ShoGiAI.m.Hash_Store(2, 2, -50, 0, 1);
+			Assert.Equal(2, ShoGiAI.m.Hash_Probe(-40, 100, 2, 0));
 		}
 
 		[Fact]
@@ -193,6 +221,24 @@ namespace ShogiAI.Tests
 			}
 			Assert.Equal(1, ShoGiAI.m.Check_Game());
 			Assert.Equal(End_Situation.FOLDREP, ShoGiAI.m.GetEndSituation());
+
+			// A takeback leaves no false repetition behind.
+			Cmd("reset");
+			Play("b4c3RA", "a1a2KI", "c3b4RA", "a2a1KI");
+			Assert.Equal(0, Cmd("back"));
+			Play("a2a1KI", "b4c3RA", "a1a2KI", "c3b4RA");
+			Assert.Equal(0, ShoGiAI.m.Check_Game());
+
+			// Positions after a first-player drop repeat as well.
+			Cmd("reset");
+			Play("b3b2HI", "c1b2ZO");
+			for (int i = 0; i < 2; i++)
+			{
+				Assert.Equal(0, ShoGiAI.m.Check_Game());
+				Play("00c2HI", "b1c2RA", "c4c3KI", "c2b1RA", "c3c4KI");
+				Play("00b3HI", "b4b3RA", "a1a2KI", "b3b4RA", "a2a1KI");
+			}
+			Assert.Equal(1, ShoGiAI.m.Check_Game());
 		}
 	}
 }
