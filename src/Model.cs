@@ -196,19 +196,19 @@ $ 駒の移動・駒打ちの指し手を生成する $
 	/* target の升へ動く手番側の駒の指し手を pmove[ply, legal_num] から格納する */
 	private int Gen_Move_To(uint legal_num, uint ply, bool v_side, uint target)
 	{
-		uint[][] atk = v_side
-			? new uint[][]{ ehi_atk, zo_atk, ki_atk, ra_atk, eni_atk }
-			: new uint[][]{ hi_atk, zo_atk, ki_atk, ra_atk, ni_atk };
 		uint piece = v_side ? 6u : 1u;          // 鸡 (HI/EHI) から順に5種
 		uint opp_occ = v_side ? w_occ : b_occ;
 		uint far_row = v_side ? 0xe00u : 0x7u;  // 鸡が成る段
 
 		for(uint k = 0; k < 5; k++){
+			uint[] atk = (k == 0) ? (v_side ? ehi_atk : hi_atk)
+				: (k == 4) ? (v_side ? eni_atk : ni_atk)
+				: (k == 1) ? zo_atk : (k == 2) ? ki_atk : ra_atk;
 			uint tmp_occ = bb_board[piece + k];
 			uint pos;
 
 			while((long)(pos = Data.pop_1st_bit(tmp_occ)) != Data.NO_1_BIT){
-				uint to_occ = atk[k][pos] & target;
+				uint to_occ = atk[pos] & target;
 				uint to;
 
 				while((long)(to = Data.pop_1st_bit(to_occ)) != Data.NO_1_BIT){
@@ -1322,13 +1322,7 @@ public void init_piece_atk(){
 		if(ipos == Data.PUT_PIECE) //駒を置く
 		{
 			/*put a piece*/
-			if(((int)p_type-5)<0)
-			{
-				int num=(int)p_type;
-				HASH_KEY ^= hand_rand[0,num,(int)Data.Get_Hand_Num(w_hand,
-					(int)Data.hand_sift[p_type])];
-			}else
-			    HASH_KEY ^= hand_rand[0, p_type,
+			HASH_KEY ^= hand_rand[0, p_type,
 				(int)Data.Get_Hand_Num(w_hand, (int)Data.hand_sift[p_type])];
 			w_hand -= Data.add_hand[p_type];
 			bb_board[p_type] |= (uint)Data.Set_Bit((int)ipos_new);
@@ -1465,14 +1459,7 @@ public void init_piece_atk(){
 			bb_board[p_type] ^= bb1;
 			w_hand += Data.add_hand[p_type];
 			// ここは配下なので5以下。先手側の打ち駒
-			if(((int)p_type-5) < 0 )
-			{
-				int num=(int)p_type;
-				HASH_KEY ^= hand_rand[0,num,(int)Data.Get_Hand_Num(w_hand,
-					(int)Data.hand_sift[p_type])];
-			}
-			else
-				HASH_KEY ^= hand_rand[0, p_type, (int)Data.Get_Hand_Num(w_hand,(int)Data.hand_sift[p_type])];
+			HASH_KEY ^= hand_rand[0, p_type, (int)Data.Get_Hand_Num(w_hand,(int)Data.hand_sift[p_type])];
 
 			w_occ ^= bb1;
 
@@ -1684,8 +1671,6 @@ public void init_piece_atk(){
 				if (cmd_datatmp.IndexOf(':')== -1) return 1;
 
 				string	strcmd=cmd_datatmp;
-				char[] cmdchr=new char[]{':'};
-				cmd_datatmp=strcmd.Split(cmdchr)[0];
 				datatmp = strcmd.Substring(strcmd.IndexOf(':')+1);
 				ipiece=uint.Parse(datatmp);
 				unGet_Piece(ipos, ipiece);
