@@ -100,7 +100,7 @@ public class Control
 			if (cmd == "setqply")
 				return Cmd_Set_Qply(option.ToCharArray());
 			if (cmd == "back")
-				return Cmd_Cmd_Back();
+				return Cmd_Back();
 			if (cmd == "null")
 				return Cmd_NullMove();
 			if (cmd == "resign")
@@ -220,7 +220,7 @@ public class Control
 	{
 		return (!float.TryParse(new string(str), out float qply) || m.Change_Qply(qply)) ? 1 : 0;
 	}
-	public int Cmd_Cmd_Back()
+	public int Cmd_Back()
 	{
 		// A true result from Back means nothing was taken back. Repetition data is rebuilt only
 		// after a successful takeback.

@@ -106,7 +106,7 @@ public class Data
 	public static ulong GET_MOVE(ulong x) { return (R_sift(((ulong)(x)),16) & 0x00003fff); }
 	public static ulong GET_DEPTH(ulong x) { return (R_sift(((ulong)(x)),30) & 0x0000001f); }
 	public static ulong GET_TURN(ulong x) { return (R_sift(((ulong)(x)),35) & 0x00000001); }
-	public static ulong GET_FOlD_REP(ulong x) { return (R_sift(((ulong)(x)),36) & 0x00000003); }
+	public static ulong GET_FOLD_REP(ulong x) { return (R_sift(((ulong)(x)),36) & 0x00000003); }
 	public static ulong GET_TYPE(ulong x) { return R_sift(((ulong)(x)),38) & 0x00000003; }
 	public static ulong GET_NODE(ulong x) { return (R_sift(((ulong)(x)),40) & 0x0000001f); }
 

@@ -168,11 +168,11 @@ $ make the next move list  $
 	{
 		int legal_num = 0;
 		uint i_pos;
-		bool fUchifuden;
+		bool fTry;
 		if (turn) {
 			i_pos = Data.pop_1st_bit(bb_board[3+1]);
-			fUchifuden = ((bb_board[3+1] & 0x00000007) != 0 && Attacks_To(i_pos) == 0);
-			if (bb_board[9] == 0 || fUchifuden) {
+			fTry = ((bb_board[3+1] & 0x00000007) != 0 && Attacks_To(i_pos) == 0);
+			if (bb_board[9] == 0 || fTry) {
 				return 0;
 			}
 			legal_num = v_Gen_Nomal_Legal((uint)legal_num, ply);
@@ -180,8 +180,8 @@ $ make the next move list  $
 		}
 		else {
 			i_pos = Data.pop_1st_bit(bb_board[9]);
-			fUchifuden = ((bb_board[9] & 0x00000e00) != 0 && v_Attacks_To(i_pos) == 0);
-			if (bb_board[4] == 0 || fUchifuden) {
+			fTry = ((bb_board[9] & 0x00000e00) != 0 && v_Attacks_To(i_pos) == 0);
+			if (bb_board[4] == 0 || fTry) {
 				return 0;
 			}
 			legal_num = Gen_Nomal_Legal((uint)legal_num, ply);
@@ -313,8 +313,8 @@ $ hash用seed値 $
 		// word2 stores the full key, which tells apart positions that share an index. A matching
 		// entry is replaced only by a deeper search, or at equal depth only by an exact value.
 		if(tpt[h_key].word2 == HASH_KEY){
-			int depthPtr = (int)Data.GET_DEPTH(tpt[h_key].word1);
-			if(depthPtr < depth){
+			int entry_depth = (int)Data.GET_DEPTH(tpt[h_key].word1);
+			if(entry_depth < depth){
 			    tpt[h_key].word1 =
 					(((ulong)value & 0xffff)
 					| Data.SET_MOVE((int)move)
@@ -323,7 +323,7 @@ $ hash用seed値 $
 					| Data.SET_TYPE((int)type)
 					| Data.SET_NODE((int)n_bit));
 				tpt[h_key].word2 = HASH_KEY;
-			}else if(depthPtr == depth){
+			}else if(entry_depth == depth){
 				if(type == 0){
 				    tpt[h_key].word1 =
 						(((ulong)value & 0xffff)
@@ -354,23 +354,23 @@ $ hash用seed値 $
 	{
 		ulong h_key = HASH_KEY & hash_mask;
 		if(HASH_KEY == tpt[h_key].word2){
-			int depthPtr = (int)Data.GET_DEPTH(tpt[h_key].word1);
-			int typePtr = (int)Data.GET_TYPE(tpt[h_key].word1);
-			int valuePtr = (short)Data.GET_VALUE(tpt[h_key].word1);
+			int entry_depth = (int)Data.GET_DEPTH(tpt[h_key].word1);
+			int entry_type = (int)Data.GET_TYPE(tpt[h_key].word1);
+			int entry_value = (short)Data.GET_VALUE(tpt[h_key].word1);
 			// Bounds are trusted at lower depth when they are mate scores within MAX_SEARCH_PLY of
 			// max_eval, since those don't change with depth.
-			if((typePtr == 1) && (valuePtr >= beta)
-				&& (depthPtr >= depth || valuePtr >= max_eval - Data.MAX_SEARCH_PLY)){
-				HASH_VALUE = valuePtr;
+			if((entry_type == 1) && (entry_value >= beta)
+				&& (entry_depth >= depth || entry_value >= max_eval - Data.MAX_SEARCH_PLY)){
+				HASH_VALUE = entry_value;
 				hash_hit++;
 				return 1;
-			}else if((typePtr == 2) && (valuePtr <= alpha)
-				&& (depthPtr >= depth || valuePtr <= -max_eval + Data.MAX_SEARCH_PLY)){
-				HASH_VALUE = valuePtr;
+			}else if((entry_type == 2) && (entry_value <= alpha)
+				&& (entry_depth >= depth || entry_value <= -max_eval + Data.MAX_SEARCH_PLY)){
+				HASH_VALUE = entry_value;
 				hash_hit++;
 				return 2;
-			}else if(typePtr == 0 && depthPtr >= depth){
-				HASH_VALUE = valuePtr;
+			}else if(entry_type == 0 && entry_depth >= depth){
+				HASH_VALUE = entry_value;
 				hash_hit++;
 				return 0;
 			}
@@ -560,7 +560,7 @@ $ hash用seed値 $
 	}
 	
 	/*置換表の充填率のチェック*/
-	public void TPT_Pofuse()
+	public void Check_TPT_Fill()
 	{
 		double num=0.0;
 
