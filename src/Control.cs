@@ -162,14 +162,10 @@ public class Control
 					System.Console.Write("屻庤");
                 m.Print_Move(xmove);
                 // Unpacks the move fields so the display side can draw the last move.
-                uint box1 = (uint)Data.GET_FROM((int)xmove);
-                uint box2 = (uint)Data.GET_TO(xmove);
-                uint box3 = (uint)Data.GET_M_PIECE(xmove);
-                uint box4 = (uint)Data.GET_PROMOTE(xmove);
-                ShoGiAI.m.End_From = box1;
-                ShoGiAI.m.End_Pro = box4;
-                ShoGiAI.m.End_Ito = box2;
-                ShoGiAI.m.End_Piece = box3;
+                ShoGiAI.m.End_From = (uint)Data.GET_FROM(xmove);
+                ShoGiAI.m.End_Pro = (uint)Data.GET_PROMOTE(xmove);
+                ShoGiAI.m.End_Ito = (uint)Data.GET_TO(xmove);
+                ShoGiAI.m.End_Piece = (uint)Data.GET_M_PIECE(xmove);
 
                 ShoGiAI.m.setMoveOver(true);
 			}

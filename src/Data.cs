@@ -83,7 +83,7 @@ public class Data
 	/// Move word layout: bits 0-3 from, 4-7 to, 8-11 piece, 12 promote, 13 capture, 14-17 captured
 	/// piece, 18 captured promote. For example, 0x0153 has from 3, to 5, piece 1.
 	/// </summary>
-	public static ulong GET_FROM(int x) { return ((ulong)(x)) & 0x0f; }
+	public static ulong GET_FROM(ulong x) { return x & 0x0f; }
 	public static ulong GET_TO(ulong x) { return R_sift((x) & 0xf0, 4); }
 	public static ulong GET_M_PIECE(ulong x) { return R_sift((x) & 0xf00, 8); }
 	public static ulong GET_PROMOTE(ulong x) { return R_sift((x) & 0x1000, 12); }
@@ -102,13 +102,13 @@ public class Data
 	/// Table entry layout: value in bits 0-15, move 16-29, depth 30-34, turn 35, repetition 36-37,
 	/// type 38-39, node 40-44.
 	/// </summary>
-	public static ulong GET_VALUE(ulong x) { return ((ulong)(x) & 0x0000ffff); }
-	public static ulong GET_MOVE(ulong x) { return (R_sift(((ulong)(x)),16) & 0x00003fff); }
-	public static ulong GET_DEPTH(ulong x) { return (R_sift(((ulong)(x)),30) & 0x0000001f); }
-	public static ulong GET_TURN(ulong x) { return (R_sift(((ulong)(x)),35) & 0x00000001); }
-	public static ulong GET_FOLD_REP(ulong x) { return (R_sift(((ulong)(x)),36) & 0x00000003); }
-	public static ulong GET_TYPE(ulong x) { return R_sift(((ulong)(x)),38) & 0x00000003; }
-	public static ulong GET_NODE(ulong x) { return (R_sift(((ulong)(x)),40) & 0x0000001f); }
+	public static ulong GET_VALUE(ulong x) { return (x & 0x0000ffff); }
+	public static ulong GET_MOVE(ulong x) { return (R_sift(x,16) & 0x00003fff); }
+	public static ulong GET_DEPTH(ulong x) { return (R_sift(x,30) & 0x0000001f); }
+	public static ulong GET_TURN(ulong x) { return (R_sift(x,35) & 0x00000001); }
+	public static ulong GET_FOLD_REP(ulong x) { return (R_sift(x,36) & 0x00000003); }
+	public static ulong GET_TYPE(ulong x) { return R_sift(x,38) & 0x00000003; }
+	public static ulong GET_NODE(ulong x) { return (R_sift(x,40) & 0x0000001f); }
 
 	public static ulong SET_MOVE(int x) { return (L_sift(((ulong)(x)),16)); }
 	public static ulong SET_DEPTH(int x) { return (L_sift(((ulong)(x)),30)); }

@@ -136,7 +136,7 @@ public uint Attacks_To(uint pos)
 		
 		// pop_1st_bit returns NO_1_BIT for an empty board, which happens when the lion has been
 		// captured, so the lookup into the attack tables is skipped.
-		if ((long)pos == Data.NO_1_BIT)	return 0;
+		if (pos == Data.NO_1_BIT)	return 0;
 		bb_tmp |= (hi_atk[pos] & bb_board[6]);
 		bb_tmp |= (ni_atk[pos] & bb_board[10]);
 		bb_tmp |= (zo_atk[pos] & bb_board[7]);
@@ -152,7 +152,7 @@ public uint v_Attacks_To(uint pos)
 	{
 		uint bb_tmp = 0;
 		
-		if ((long)pos == Data.NO_1_BIT)	return 0;
+		if (pos == Data.NO_1_BIT)	return 0;
 		bb_tmp |= (ehi_atk[pos] & bb_board[1]);
 		bb_tmp |= (eni_atk[pos] & bb_board[5]);
 		bb_tmp |=(zo_atk[pos] & bb_board[2]);
@@ -207,11 +207,11 @@ $ 駒の移動・駒打ちの指し手を生成する $
 			uint tmp_occ = bb_board[piece + k];
 			uint pos;
 
-			while((long)(pos = Data.pop_1st_bit(tmp_occ)) != Data.NO_1_BIT){
+			while((pos = Data.pop_1st_bit(tmp_occ)) != Data.NO_1_BIT){
 				uint to_occ = atk[pos] & target;
 				uint to;
 
-				while((long)(to = Data.pop_1st_bit(to_occ)) != Data.NO_1_BIT){
+				while((to = Data.pop_1st_bit(to_occ)) != Data.NO_1_BIT){
 					uint bb_to = (uint)Data.Set_Bit((int)to);
 					uint move = pos | Data.SET_TO(to) | Data.SET_M_PIECE(piece + k);
 
@@ -392,7 +392,7 @@ $ hash用seed値 $
 			uint tmp_occ = bb_board[1];
 			uint pos;
 
-			while((long)(pos = Data.pop_1st_bit((uint)tmp_occ))!= Data.NO_1_BIT){
+			while((pos = Data.pop_1st_bit(tmp_occ))!= Data.NO_1_BIT){
 				h_key ^= piece_rand[1,pos];
 				tmp_occ ^= (uint)Data.Set_Bit((int)pos);
 			}
@@ -401,7 +401,7 @@ $ hash用seed値 $
 			uint tmp_occ = bb_board[2];
 			uint pos;
 
-			while((long)(pos = Data.pop_1st_bit((uint)tmp_occ))!= Data.NO_1_BIT){
+			while((pos = Data.pop_1st_bit(tmp_occ))!= Data.NO_1_BIT){
 				h_key ^= piece_rand[2,pos];
 				tmp_occ ^= (uint)Data.Set_Bit((int)pos);
 			}
@@ -410,7 +410,7 @@ $ hash用seed値 $
 			uint tmp_occ = bb_board[3];
 			uint pos;
 
-			while((long)(pos = Data.pop_1st_bit((uint)tmp_occ))!= Data.NO_1_BIT){
+			while((pos = Data.pop_1st_bit(tmp_occ))!= Data.NO_1_BIT){
 				h_key ^= piece_rand[3,pos];
 				tmp_occ ^= (uint)Data.Set_Bit((int)pos);
 			}
@@ -419,7 +419,7 @@ $ hash用seed値 $
 			uint tmp_occ = bb_board[4];
 			uint pos;
 
-			while((long)(pos = Data.pop_1st_bit((uint)tmp_occ))!= Data.NO_1_BIT){
+			while((pos = Data.pop_1st_bit(tmp_occ))!= Data.NO_1_BIT){
 				h_key ^= piece_rand[4,pos];
 				tmp_occ ^= (uint)Data.Set_Bit((int)pos);
 			}
@@ -428,7 +428,7 @@ $ hash用seed値 $
 			uint tmp_occ = bb_board[5];
 			uint pos;
 
-			while((long)(pos = Data.pop_1st_bit((uint)tmp_occ))!= Data.NO_1_BIT){
+			while((pos = Data.pop_1st_bit(tmp_occ))!= Data.NO_1_BIT){
 				h_key ^= piece_rand[5,pos];
 				tmp_occ ^= (uint)Data.Set_Bit((int)pos);
 			}
@@ -437,7 +437,7 @@ $ hash用seed値 $
 			uint tmp_occ = bb_board[6];
 			uint pos;
 
-			while((long)(pos = Data.pop_1st_bit((uint)tmp_occ))!= Data.NO_1_BIT){
+			while((pos = Data.pop_1st_bit(tmp_occ))!= Data.NO_1_BIT){
 				h_key ^= piece_rand[6,pos];
 				tmp_occ ^= (uint)Data.Set_Bit((int)pos);
 			}
@@ -446,7 +446,7 @@ $ hash用seed値 $
 			uint tmp_occ = bb_board[7];
 			uint pos;
 
-			while((long)(pos = Data.pop_1st_bit((uint)tmp_occ))!= Data.NO_1_BIT){
+			while((pos = Data.pop_1st_bit(tmp_occ))!= Data.NO_1_BIT){
 				h_key ^= piece_rand[7,pos];
 				tmp_occ ^= (uint)Data.Set_Bit((int)pos);
 			}
@@ -455,7 +455,7 @@ $ hash用seed値 $
 			uint tmp_occ = bb_board[8];
 			uint pos;
 
-			while((long)(pos = Data.pop_1st_bit((uint)tmp_occ))!= Data.NO_1_BIT){
+			while((pos = Data.pop_1st_bit(tmp_occ))!= Data.NO_1_BIT){
 				h_key ^= piece_rand[8,pos];
 				tmp_occ ^= (uint)Data.Set_Bit((int)pos);
 			}
@@ -464,7 +464,7 @@ $ hash用seed値 $
 			uint tmp_occ = bb_board[9];
 			uint pos;
 
-			while((long)(pos = Data.pop_1st_bit((uint)tmp_occ))!= Data.NO_1_BIT){
+			while((pos = Data.pop_1st_bit(tmp_occ))!= Data.NO_1_BIT){
 				h_key ^= piece_rand[9,pos];
 				tmp_occ ^= (uint)Data.Set_Bit((int)pos);
 			}
@@ -473,7 +473,7 @@ $ hash用seed値 $
 			uint tmp_occ = bb_board[10];
 			uint pos;
 
-			while((long)(pos = Data.pop_1st_bit((uint)tmp_occ))!= Data.NO_1_BIT){
+			while((pos = Data.pop_1st_bit(tmp_occ))!= Data.NO_1_BIT){
 				h_key ^= piece_rand[10,pos];
 				tmp_occ ^= (uint)Data.Set_Bit((int)pos);
 			}
@@ -748,13 +748,13 @@ public void init_piece_atk(){
 		b_hand = 0;
 		w_occ = 0;
 		for(i=0;i<=5;i++){
-			w_occ = (uint)(w_occ | bb_board[i]);
+			w_occ = w_occ | bb_board[i];
 		}
 		b_occ = 0;
 		for(i=6;i<11;i++){
-			b_occ = (uint)(b_occ | bb_board[i]);
+			b_occ = b_occ | bb_board[i];
 		}
-		all_occ = (uint)(w_occ | b_occ);
+		all_occ = w_occ | b_occ;
 		turn = false;
 
 		t_game[0]=0;
@@ -905,47 +905,47 @@ public void init_piece_atk(){
 			for(row=col;row>col-3&&row>=0;row--){
 				Console.Write("|");
 				CurBroadString += "|";
-				if(((bb_tmp = (uint)Data.Set_Bit((int)row))
+				if(((bb_tmp = (uint)Data.Set_Bit(row))
 					& bb_board[1]) != 0){
 					   Console.Write(Data.piece_name[1]);
 					   CurBroadString += Data.piece_name[1];
 
-				}else if(((bb_tmp = (uint)Data.Set_Bit((int)row)) & bb_board[5]) != 0){
+				}else if(((bb_tmp = (uint)Data.Set_Bit(row)) & bb_board[5]) != 0){
 					Console.Write(Data.piece_name[5]);
 					CurBroadString += Data.piece_name[5];
 
-				}else if(((bb_tmp = (uint)Data.Set_Bit((int)row)) & bb_board[3]) != 0){
+				}else if(((bb_tmp = (uint)Data.Set_Bit(row)) & bb_board[3]) != 0){
 					Console.Write(Data.piece_name[3]);
 					CurBroadString += Data.piece_name[3];
 
-				}else if(((bb_tmp = (uint)Data.Set_Bit((int)row)) & bb_board[2]) != 0){
+				}else if(((bb_tmp = (uint)Data.Set_Bit(row)) & bb_board[2]) != 0){
 					Console.Write(Data.piece_name[2]);
 					CurBroadString += Data.piece_name[2];
 
-				}else if(((bb_tmp = (uint)Data.Set_Bit((int)row)) & bb_board[4]) != 0){
+				}else if(((bb_tmp = (uint)Data.Set_Bit(row)) & bb_board[4]) != 0){
 					Console.Write(Data.piece_name[4]);
 					CurBroadString += Data.piece_name[4];
 
-				}else if(((bb_tmp = (uint)Data.Set_Bit((int)row)) & bb_board[6]) != 0){
+				}else if(((bb_tmp = (uint)Data.Set_Bit(row)) & bb_board[6]) != 0){
 					Console.Write(Data.piece_name[6]);
 					CurBroadString += Data.piece_name[6];
 
-				}else if(((bb_tmp = (uint)Data.Set_Bit((int)row)) & bb_board[10]) != 0){
+				}else if(((bb_tmp = (uint)Data.Set_Bit(row)) & bb_board[10]) != 0){
 					Console.Write(Data.piece_name[10]);
 					CurBroadString += Data.piece_name[10];
 
 
-				}else if(((bb_tmp = (uint)Data.Set_Bit((int)row)) & bb_board[8]) != 0){
+				}else if(((bb_tmp = (uint)Data.Set_Bit(row)) & bb_board[8]) != 0){
 					Console.Write(Data.piece_name[8]);
 					CurBroadString += Data.piece_name[8];
 
-				}else if(((bb_tmp = (uint)Data.Set_Bit((int)row)) & bb_board[7]) != 0){
+				}else if(((bb_tmp = (uint)Data.Set_Bit(row)) & bb_board[7]) != 0){
 					Console.Write(Data.piece_name[7]);
 					CurBroadString += Data.piece_name[7];
 
 
 
-				}else if(((bb_tmp = (uint)Data.Set_Bit((int)row)) & bb_board[9]) != 0){
+				}else if(((bb_tmp = (uint)Data.Set_Bit(row)) & bb_board[9]) != 0){
 					Console.Write(Data.piece_name[9]);
 					CurBroadString += Data.piece_name[9];
 
@@ -991,7 +991,7 @@ public void init_piece_atk(){
 		bb_tmp =(uint) Data.R_sift(bb_tmp, 2)){
 			// Each hand kind takes two bits. col is the low two bits of bb_tmp, and a value of 2
 			// means two of that piece.
-			col = (int)(bb_tmp ^ (uint)Data.L_sift((uint)Data.R_sift(bb_tmp, 2), 2));
+			col = (int)(bb_tmp ^ Data.L_sift(Data.R_sift(bb_tmp, 2), 2));
 			if((col & 10) != 0){
 				Console.Write(Data.piece_name[tmp]);
 				Console.Write("*2\n");
@@ -1013,7 +1013,7 @@ public void init_piece_atk(){
 		bb_tmp = b_hand;
 		for(tmp = 1; tmp < 6; tmp++, 
 			bb_tmp =(uint) Data.R_sift(bb_tmp, 2)){
-			col = (int)(bb_tmp ^ (uint)Data.L_sift((uint)Data.R_sift(bb_tmp, 2), 2));
+			col = (int)(bb_tmp ^ Data.L_sift(Data.R_sift(bb_tmp, 2), 2));
 			if((col & 10) != 0){
 				Console.Write(Data.piece_name[tmp+5]);
 				Console.Write("*2\n");
@@ -1049,7 +1049,7 @@ public void init_piece_atk(){
 	/*指定の指し手を出力する関数*/
 	public void Print_Move(uint c_move)
 	{
-		uint ipos=(uint)Data.GET_FROM((int)c_move);
+		uint ipos=(uint)Data.GET_FROM(c_move);
 		uint ipos_new=(uint)Data.GET_TO(c_move);
 		uint  p_type=(uint)Data.GET_M_PIECE(c_move);
 		uint pr_flag=(uint)Data.GET_PROMOTE(c_move);
@@ -1230,7 +1230,7 @@ public void init_piece_atk(){
 	
 	// これ, 昔の後手側の手を進めるコマンド
 	public void v_MakeMove(uint c_move) {
-		uint ipos = (uint)Data.GET_FROM((int)c_move);
+		uint ipos = (uint)Data.GET_FROM(c_move);
 		uint ipos_new = (uint)Data.GET_TO(c_move);
 		uint p_type = (uint)Data.GET_M_PIECE(c_move);
 
@@ -1267,7 +1267,7 @@ public void init_piece_atk(){
 					POS_SCORE -= pos_eval[i, ipos_new];
 					HASH_KEY ^= piece_rand[i, ipos_new];
 					i-= 4;
-					p_log[log_current] |= (uint)Data.SET_C_PROMOTE(1);
+					p_log[log_current] |= Data.SET_C_PROMOTE(1);
 				}else{
 					SCORE -= piece_eval[i];
 					POS_SCORE -= pos_eval[i, ipos_new];
@@ -1304,7 +1304,7 @@ public void init_piece_atk(){
 		// for that reason.
 		p_log[log_current] |= c_move;
 
-		all_occ = (uint)(w_occ | b_occ);
+		all_occ = w_occ | b_occ;
 		turn = false;
     	++log_current;
 		// Every make, undo and null move toggles turn_rand once, so HASH_KEY includes the side to
@@ -1315,7 +1315,7 @@ public void init_piece_atk(){
 	//古い動作コマンド,先手側の指し手を進める
 	public void MakeMove(uint c_move)
 	{
-		uint ipos = (uint)Data.GET_FROM((int)c_move);
+		uint ipos = (uint)Data.GET_FROM(c_move);
 		uint ipos_new = (uint)Data.GET_TO(c_move);
 		uint p_type = (uint)Data.GET_M_PIECE(c_move);
 
@@ -1353,7 +1353,7 @@ public void init_piece_atk(){
 					POS_SCORE += pos_eval[i, ipos_new];
 					HASH_KEY ^= piece_rand[i, ipos_new];
 					i-= 4;
-					p_log[log_current] |= (uint)Data.SET_C_PROMOTE(1);
+					p_log[log_current] |= Data.SET_C_PROMOTE(1);
 				}else{
 					SCORE += piece_eval[i];
 					POS_SCORE += pos_eval[i, ipos_new];
@@ -1397,7 +1397,7 @@ public void init_piece_atk(){
 		// merged here rather than assigned.
 		p_log[log_current] |= c_move;
 
-		all_occ = (uint)(w_occ | b_occ);
+		all_occ = w_occ | b_occ;
 		turn = true;
 		HASH_KEY ^= turn_rand;
 		// log_current advances only after the log entry is complete; unMakeMove decrements it
@@ -1447,7 +1447,7 @@ public void init_piece_atk(){
 		log_current--;
 		// Undo reads the logged move with from and to swapped: ipos_new holds the origin square
 		// and ipos the square the piece landed on.
-		uint ipos_new =(uint)Data.GET_FROM((int)p_log[log_current]);
+		uint ipos_new =(uint)Data.GET_FROM(p_log[log_current]);
 		uint ipos = (uint)Data.GET_TO(p_log[log_current]);
 		uint p_type = (uint)Data.GET_M_PIECE(p_log[log_current]);
 		
@@ -1528,7 +1528,7 @@ public void init_piece_atk(){
 		// Same swapped naming as unMakeMove: ipos_new is the origin square and ipos the
 		// destination read back from p_log.
 		log_current--;
-		uint ipos_new = (uint)Data.GET_FROM((int)p_log[log_current]);
+		uint ipos_new = (uint)Data.GET_FROM(p_log[log_current]);
 		uint ipos = (uint)Data.GET_TO(p_log[log_current]);
 		uint p_type = (uint)Data.GET_M_PIECE(p_log[log_current]);
 		
@@ -1651,27 +1651,20 @@ public void init_piece_atk(){
 			}
 			uint ipos,ipiece;
 
-			string strGetData_tmp=Getdata_tmp;
-			char[] chr=new char[]{','};
-			Getdata=strGetData_tmp.Split(chr)[0];
+			Getdata=Getdata_tmp.Split(',')[0];
 			tmp=(Getdata_tmp.IndexOf(',') == -1) ? "" : Getdata_tmp.Substring((Getdata_tmp.IndexOf(',')+1));
 			if(Getdata == "")return 1;
-			string strGetData=Getdata;
-			char[] getDataArray=new char[]{' '};
-			string cmd=strGetData.Split(getDataArray)[0];
+			string cmd=Getdata.Split(' ')[0];
 			string datatmp=Getdata.Substring((Getdata.IndexOf(' ')+1));
 			if (cmd=="get")
 			{
 				string cmd_datatmp;
 				if (datatmp.IndexOf(' ')== -1) return 1;
-				string strDataTemp=datatmp;
-				char[] chrDataTemp=new char[]{' '};
-				cmd_datatmp = strDataTemp.Split(chrDataTemp)[0];
+				cmd_datatmp = datatmp.Split(' ')[0];
 				ipos=uint.Parse(cmd_datatmp.Split(':')[0]);
 				if (cmd_datatmp.IndexOf(':')== -1) return 1;
 
-				string	strcmd=cmd_datatmp;
-				datatmp = strcmd.Substring(strcmd.IndexOf(':')+1);
+				datatmp = cmd_datatmp.Substring(cmd_datatmp.IndexOf(':')+1);
 				ipiece=uint.Parse(datatmp);
 				unGet_Piece(ipos, ipiece);
 			}else if (Getdata == "swap")
