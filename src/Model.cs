@@ -105,9 +105,9 @@ public int GEN_CAP_LEGAL(uint ply){
 		bool fTry;
 
 		if (turn) {
-			ipos = Data.pop_1st_bit(bb_board[3+1]);
+			ipos = Data.pop_1st_bit(bb_board[4]);
 			//相手のライオンがトライしている場合は合法手なし
-			fTry = ((bb_board[3+1] & 0x00000007) != 0 && Attacks_To(ipos) == 0);
+			fTry = ((bb_board[4] & 0x00000007) != 0 && Attacks_To(ipos) == 0);
 			// With the side's own lion gone (board 9 is empty), there are no legal moves, and the
 			// search treats that as a loss.
 			if (bb_board[9] == 0 || fTry) {
@@ -170,8 +170,8 @@ $ make the next move list  $
 		uint i_pos;
 		bool fTry;
 		if (turn) {
-			i_pos = Data.pop_1st_bit(bb_board[3+1]);
-			fTry = ((bb_board[3+1] & 0x00000007) != 0 && Attacks_To(i_pos) == 0);
+			i_pos = Data.pop_1st_bit(bb_board[4]);
+			fTry = ((bb_board[4] & 0x00000007) != 0 && Attacks_To(i_pos) == 0);
 			if (bb_board[9] == 0 || fTry) {
 				return 0;
 			}
@@ -732,7 +732,7 @@ public void init_piece_atk(){
 	{
 		int i;
 
-		for(i = 0; i <= 11 - 1; i++){
+		for(i = 0; i < 11; i++){
 			bb_board[i] = 0;
 		}
 		bb_board[1] = (uint)Data.Set_Bit(7);
@@ -881,7 +881,7 @@ public void init_piece_atk(){
 		if(end_status != 0){
 			return 1;
 		}else{
-			end_status = 1;
+			end_status = (int)End_Situation.TORYO;
 			return 0;
 		}
 	}
@@ -1073,7 +1073,7 @@ public void init_piece_atk(){
 	}
 
 	/*===
-		方案变更2：设置动作状态
+		设置动作状态
 	===*/
 	/* 将操作设置为已完成状态 */
 	public void setMoveOver(bool flag)
@@ -1893,11 +1893,11 @@ public void init_piece_atk(){
 	public bool Is_Try()
 	{
 		if(turn){
-			return ((bb_board[3+1] & 0x00000007)!=0 
-				&& Attacks_To(Data.pop_1st_bit(bb_board[3+1])) == 0);
+			return ((bb_board[4] & 0x00000007)!=0 
+				&& Attacks_To(Data.pop_1st_bit(bb_board[4])) == 0);
 		}else{
-			return ((bb_board[8+1] & 0x00000e00)!=0
-				&& v_Attacks_To(Data.pop_1st_bit(bb_board[8+1])) == 0);
+			return ((bb_board[9] & 0x00000e00)!=0
+				&& v_Attacks_To(Data.pop_1st_bit(bb_board[9])) == 0);
 		}
 	}
 	
@@ -2134,9 +2134,9 @@ public void init_piece_atk(){
 	public bool Is_Checked()
 	{
 		if(turn){
-			return v_Attacks_To(Data.pop_1st_bit(bb_board[8+1])) != 0;
+			return v_Attacks_To(Data.pop_1st_bit(bb_board[9])) != 0;
 		}else{
-			return Attacks_To(Data.pop_1st_bit(bb_board[3+1])) != 0;
+			return Attacks_To(Data.pop_1st_bit(bb_board[4])) != 0;
 		}
 	}
 
@@ -2146,7 +2146,7 @@ public void init_piece_atk(){
 		node_num++;
 		// A missing lion means the side to move has already lost. The ply term makes the quickest
 		// capture score highest for the winner.
-		if(bb_board[3+1]==0 || bb_board[8+1]==0){
+		if(bb_board[4]==0 || bb_board[9]==0){
 			return -max_eval + ply; //玉喰われ
 		}else if(Check_Foldrep()){
 			return -max_eval + draw_eval + ply; //千日手
@@ -2326,7 +2326,7 @@ public void init_piece_atk(){
 			Console.Write("愮擔庤偵傛傞廔嬊丅廔嬊忬懺偵堏峴偟傑偡丅\n");
 			end_status = (int)End_Situation.FOLDREP;//4
 			return 1;
-		}else if(bb_board[3+1]==0 || bb_board[8+1]==0){
+		}else if(bb_board[4]==0 || bb_board[9]==0){
 			if(turn){
 				Console.Write("愭庤偵傛傞儔僀僆儞偺曔妉\n");
 			}else{
