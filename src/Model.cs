@@ -310,38 +310,26 @@ $ hash用seed値 $
 
 		h_key = HASH_KEY & hash_mask;
 		n_bit = Data.pop_1st_bit(node);
+		ulong word1 = ((ulong)value & 0xffff)
+			| Data.SET_MOVE((int)move)
+			| Data.SET_DEPTH(depth)
+			| Data.SET_TURN(turn ? 1 : 0)
+			| Data.SET_TYPE((int)type)
+			| Data.SET_NODE((int)n_bit);
 		// word2 stores the full key, which tells apart positions that share an index. A matching
 		// entry is replaced only by a deeper search, or at equal depth only by an exact value.
 		if(tpt[h_key].word2 == HASH_KEY){
 			int entry_depth = (int)Data.GET_DEPTH(tpt[h_key].word1);
 			if(entry_depth < depth){
-			    tpt[h_key].word1 =
-					(((ulong)value & 0xffff)
-					| Data.SET_MOVE((int)move)
-					| Data.SET_DEPTH(depth)
-					| Data.SET_TURN(turn ? 1 : 0)
-					| Data.SET_TYPE((int)type)
-					| Data.SET_NODE((int)n_bit));
+			    tpt[h_key].word1 = word1;
 				tpt[h_key].word2 = HASH_KEY;
 			}else if(entry_depth == depth){
 				if(type == 0){
-				    tpt[h_key].word1 =
-						(((ulong)value & 0xffff)
-						| Data.SET_MOVE((int)move)
-						| Data.SET_DEPTH(depth)
-						| Data.SET_TURN(turn ? 1 : 0)
-						| Data.SET_TYPE((int)type)
-						| Data.SET_NODE((int)n_bit));
+				    tpt[h_key].word1 = word1;
 				}
 			}
 		}else{
-		    tpt[h_key].word1 =
-				(((ulong)value & 0xffff)
-				| Data.SET_MOVE((int)move)
-				| Data.SET_DEPTH(depth)
-				| Data.SET_TURN(turn ? 1 : 0)
-				| Data.SET_TYPE((int)type)
-				| Data.SET_NODE((int)n_bit));
+		    tpt[h_key].word1 = word1;
 			tpt[h_key].word2 = HASH_KEY;
 			hash_overwrite++;
 		}
